@@ -1,0 +1,19 @@
+using System;
+
+namespace ObdaLin.Framework
+{
+	[Serializable]
+	public class DColumn
+	{
+		public DColumn(string ColumnName, string DataType,int MaxLength, object DefaultValue,string Caption)
+		{
+
+		}
+		public string ColumnName;
+		public string DataType;
+		public int MaxLength;
+		public bool ReadOnly;
+		public object DefaultValue;
+		public string Caption;
+	}
+}

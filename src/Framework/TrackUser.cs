@@ -1,0 +1,133 @@
+/*
+ * Keeps a process-wide list of LoginUser objects, at most one per MacAddress. After each AddUser
+ * it rewrites loginUser.xml from that list on a background thread. AddUser and RemoveUser both
+ * change the static _userLst, which the writer thread reads. RemoveUser starts no write, so a
+ * removal reaches the file only at the next AddUser.
+ */
+using System;
+using System.Threading;
+using System.Collections;
+using System.Windows.Forms;
+using System.IO;
+using System.Xml;
+
+namespace ObdaLin.Framework
+{
+	/// <summary>
+	/// Summary description for TrackUser.
+	/// </summary>
+	public class TrackUser
+	{
+		private static ArrayList _userLst;
+		static TrackUser()
+		{
+			_userLst = new ArrayList();
+		}
+
+		public static void AddUser(LoginUser user)
+		{
+			bool isNew = true;
+			// A user whose MacAddress is already listed is not added again, but the file is still
+			// rewritten.
+			for(int i =0 ; i < _userLst.Count ; i++)
+			{
+				LoginUser lu = (LoginUser) _userLst[i];
+				if(lu.MacAddress.Equals(user.MacAddress))
+				{
+					isNew = false;
+					break;
+				}
+			}
+			if(isNew)
+			{
+				_userLst.Add(user);
+			}
+			WriteUser();
+		}
+
+		public static void RemoveUser(LoginUser user)
+		{
+			for(int i=0;i < _userLst.Count ; i++)
+			{
+				LoginUser lu=(LoginUser)_userLst[i];
+				if(lu.MacAddress.Equals(user.MacAddress))
+				{
+					_userLst.Remove(lu);
+					break;
+				}
+			}
+		}
+		
+		static Thread XmlThread;
+
+
+		/// <summary>
+		/// Aborts any writer thread still running and waits for it to end, so at most one
+		/// WriteToXml thread exists when WriteUser starts the next one.
+		/// </summary>
+		static private void StopXmlThread()
+		{
+			if((null != XmlThread)&&XmlThread.IsAlive)
+			{				
+				XmlThread.Abort();
+				XmlThread.Join();
+			}
+			XmlThread = null;
+		}
+		
+		static private void WriteUser()
+		{
+			StopXmlThread();
+			
+			try
+			{
+				XmlThread = new Thread(new ThreadStart(WriteToXml));
+				XmlThread.Name = "WriteToXml";
+				XmlThread.Start();
+			}
+			catch{}
+						
+		}
+
+
+		static private void WriteToXml()
+		{
+			string _xmlPath="loginUser.xml";
+
+			// Each write deletes the file and rebuilds it in full from the current list.
+			if(File.Exists(_xmlPath))
+			{
+				File.Delete(_xmlPath);
+			}
+			XmlDocument doc = new XmlDocument();
+			XmlDeclaration dec =  doc.CreateXmlDeclaration("1.0",null,null);
+			doc.AppendChild(dec);
+			XmlElement user = doc.CreateElement("LoginUser");
+			doc.AppendChild(user);
+			for(int i =0; i< _userLst.Count ; i++)
+			{
+				LoginUser lu=(LoginUser)_userLst[i];
+				// Each user becomes a child element of the LoginUser root, named
+				// UserNo-MacName-IPAddress, with the user's fields repeated as attributes.
+				string ss=lu.UserNo +"-"+ lu.MacName + "-" +lu.IPAddress;
+				XmlElement luser = doc.CreateElement(ss);
+				luser.SetAttribute("UserNo",lu.UserNo);
+				luser.SetAttribute("UserName",lu.UserName);
+				luser.SetAttribute("RoleNo",lu.RoleNo);
+				luser.SetAttribute("IPAddress",lu.IPAddress);
+				luser.SetAttribute("MacName",lu.MacName);
+
+				luser.SetAttribute("LoginTime",lu.LoginTime);
+				
+				doc.DocumentElement.AppendChild(luser);
+			}
+			// The path is relative, so the file is resolved against the process's current
+			// directory; a null encoding makes the writer use UTF-8.
+			XmlTextWriter wr = new XmlTextWriter(_xmlPath,null);
+			wr.Formatting=Formatting.Indented;
+			wr.Indentation=4;
+			doc.WriteContentTo(wr);
+			wr.Close();
+		}
+	}
+}
