@@ -8,13 +8,6 @@ using System.Windows.Forms;
 
 namespace ObdaLin.Framework.Error
 {
-	/// Give the possibility to rethrow
-	public enum ErrorAction
-	{
-		RethrowException				= 0, 
-		DoNotRethrowException			= 1
-	}
-
 	#region Comments
 	/// <summary>
 	/// 错误信息，写入日志文件或系统事件日志
