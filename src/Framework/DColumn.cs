@@ -7,7 +7,11 @@ namespace ObdaLin.Framework
 	{
 		public DColumn(string ColumnName, string DataType,int MaxLength, object DefaultValue,string Caption)
 		{
-
+			this.ColumnName = ColumnName;
+			this.DataType = DataType;
+			this.MaxLength = MaxLength;
+			this.DefaultValue = DefaultValue;
+			this.Caption = Caption;
 		}
 		public string ColumnName;
 		public string DataType;

@@ -48,12 +48,29 @@ namespace ObdaLin.Framework
 
 		public static DataCursor CreateTable(ArrayList data)
 		{
-			return null;
+			DataTable dt = new DataTable();
+			if(data.Count > 0)
+			{
+				foreach(object val in (object[])data[0])
+				{
+					dt.Columns.Add(null, val.GetType());
+				}
+			}
+			DataCursor dc = new DataCursor(dt);
+			dc.Assign(data);
+			return dc;
 		}
 
 		public DataCursor CreateTable(object[] data)
 		{
-			return null;
+			DataTable dt = new DataTable();
+			foreach(DataColumn col in this.Columns)
+			{
+				dt.Columns.Add(col.ColumnName, col.DataType);
+			}
+			DataCursor dc = new DataCursor(dt);
+			dc.Assign(data);
+			return dc;
 		}
 
 		/// <summary>
