@@ -105,11 +105,11 @@ namespace ObdaLin.Framework
         {
             get
             {
-                // Takes the distance between the mean and half the spec width, divided by half the
-                // width; e.g. USL 10, LSL 4, mean 5 gives half width 3, |3-5| = 2, Ca = 2/3 ≈
+                // Takes the distance between the mean and the spec centre, divided by half the
+                // width; e.g. USL 10, LSL 4, mean 5 gives centre 7, |7-5| = 2, Ca = 2/3 ≈
                 // 0.667. USL equal to LSL divides by zero and yields NaN or Infinity rather than
                 // an exception.
-                return (float)Math.Abs((_usl-_lsl)/2 - _xbar) / ((_usl - _lsl) / 2);
+                return (float)Math.Abs((_usl+_lsl)/2 - _xbar) / ((_usl - _lsl) / 2);
             }
         }
 
@@ -160,8 +160,9 @@ namespace ObdaLin.Framework
             get
             {
                 // Built from the two properties above, so it inherits their zero-width and zero-S
-                // cases; with Ca 0.667 and Cp 2 this returns 0.333/2 ≈ 0.167.
-                return (1-Ca) /Cp;
+                // cases; with Ca 0.667 and Cp 2 this returns 0.333*2 ≈ 0.667, the smaller of CpU
+                // and CpL.
+                return (1-Ca) *Cp;
             }
         }
 

@@ -190,7 +190,7 @@ namespace ObdaLin.Framework
             
             //上下界线
             _ucl = 0;
-            _lcl = 0;
+            _lcl = float.MaxValue;
 
             for (int i = 0; i < _numChart.Length; i++)
             {

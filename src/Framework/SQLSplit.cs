@@ -202,7 +202,7 @@ namespace ObdaLin.Framework
 				if(SQL_Where == "")
 					SQL_Where = SQLWhere;
 				else
-					SQL_Where = "(" + SQL_Where + ")" +  Operator + SQLWhere;
+					SQL_Where = "(" + SQL_Where + ") " +  Operator + " " + SQLWhere;
 			}
 		}
 
@@ -261,7 +261,7 @@ namespace ObdaLin.Framework
             i = KeyList.IndexOf("!");
             if (i > -1) 
             {
-                KeyRealName = KeyList.Substring(1, i - 1);
+                KeyRealName = KeyList.Substring(0, i);
                 KeyOderValue = KeyList.Substring(i + 1);
             }
 
