@@ -1,0 +1,31 @@
+#!/usr/bin/env bash
+# Builds ObdaLin.Framework and runs every test under Mono.
+# Installs what is missing on Debian, and starts Xvfb when there is no display.
+set -euo pipefail
+cd "$(dirname "$0")"
+
+need=""
+command -v mono >/dev/null || need="$need mono-devel"
+[ -e /usr/lib/libgdiplus.so ] || need="$need libgdiplus"
+command -v Xvfb >/dev/null || need="$need xvfb"
+if [ -n "$need" ]; then
+  sudo=""
+  [ "$(id -u)" = 0 ] || sudo=sudo
+  $sudo apt-get update
+  DEBIAN_FRONTEND=noninteractive $sudo apt-get install -y $need
+fi
+
+work=$(mktemp -d)
+cleanup() { [ -n "${xvfb:-}" ] && kill "$xvfb" 2>/dev/null; rm -rf "$work"; }
+trap cleanup EXIT
+if [ -z "${DISPLAY:-}" ]; then
+  n=90
+  while [ -e /tmp/.X$n-lock ] || [ -e /tmp/.X11-unix/X$n ]; do n=$((n + 1)); done
+  Xvfb :$n -screen 0 1024x768x24 >/dev/null 2>&1 &
+  xvfb=$!
+  export DISPLAY=:$n
+  for i in $(seq 50); do [ -e /tmp/.X11-unix/X$n ] && break; sleep 0.1; done
+fi
+
+export MONO_IOMAP=all
+dotnet test tests/ObdaLin.Framework.Tests.csproj
