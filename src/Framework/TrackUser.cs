@@ -1,8 +1,7 @@
 /*
  * Keeps a process-wide list of LoginUser objects, at most one per MacAddress. After each AddUser
- * it rewrites loginUser.xml from that list on a background thread. AddUser and RemoveUser both
- * change the static _userLst, which the writer thread reads. RemoveUser starts no write, so a
- * removal reaches the file only at the next AddUser.
+ * and RemoveUser it rewrites loginUser.xml from that list on a background thread. AddUser and
+ * RemoveUser both change the static _userLst, which the writer thread reads.
  */
 using System;
 using System.Threading;
@@ -56,6 +55,7 @@ namespace ObdaLin.Framework
 					break;
 				}
 			}
+			WriteUser();
 		}
 		
 		static Thread XmlThread;
