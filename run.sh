@@ -28,4 +28,8 @@ if [ -z "${DISPLAY:-}" ]; then
 fi
 
 export MONO_IOMAP=all
+export MONO_EVENTLOG_TYPE=local:$work/eventlog
+# The tests run on a copy of the shipped registry settings, so they leave registry/ as it is.
+cp -r registry "$work/registry"
+export MONO_REGISTRY_PATH=$work/registry
 dotnet test tests/ObdaLin.Framework.Tests.csproj
