@@ -29,9 +29,8 @@ namespace ObdaLin.Framework
 		public void EventError(string Procedure,Exception ex)
 		{
 			//取得dll版本
-			System.Reflection.Assembly runAs = System.Reflection.Assembly.GetExecutingAssembly();
-			// The name and version come from the assembly that contains this class, not from the
-			// assembly of a subclass that calls it.
+			System.Reflection.Assembly runAs = this.GetType().Assembly;
+			// The name and version come from the assembly of the subclass that calls it.
 			string appName = runAs.GetName().Name;
 			string appVer = runAs.GetName().Version.ToString();
 
