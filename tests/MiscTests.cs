@@ -10,6 +10,7 @@ using Xunit;
 
 namespace ObdaLin.Framework.Tests
 {
+    [Collection("c: logs")]
     public class MiscTests
     {
         static string TempDir()
