@@ -148,8 +148,10 @@ namespace ObdaLin.Framework.Tests
             p.SendParam["Count"] = 7;
             p.SendParam["Table"] = et;
             p.SendParam["Data"] = dt;
-            p.SendParam["Qty"] = "13.5";
-            Assert.Equal(4, p.SendParam.Count);
+            p.SendParam["QTY"] = "13.5";
+            p.SendParam["None"] = null;
+            Assert.Equal(5, p.SendParam.Count);
+            Assert.Null(p.SendParam["none"]);
             Assert.Equal(13.5m, p.SendParam.GetDecimal("QTY"));
             Assert.Equal("13.5", p.SendParam.GetString("qty"));
             Assert.Equal(7, p.SendParam.GetToInt32("count"));
@@ -209,6 +211,10 @@ namespace ObdaLin.Framework.Tests
             Assert.Equal("X", dc[0]);
             Assert.Equal("9", dc["qty"]);
             Assert.Equal("", dc["none"]);
+            dc[(short)1] = 8m;
+            dc[2] = 7m;
+            Assert.Equal("8", dc[(long)1]);
+            Assert.Equal("", dc[2]);
 
             dc.Assign(new ArrayList { new object[] { "E3", 3m } });
             dc.Assign(Rows(1));

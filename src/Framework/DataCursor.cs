@@ -172,8 +172,8 @@ namespace ObdaLin.Framework
 					case "System.Int16":
 					case "System.Int32":
 					case "System.Int64":
-						int i = (int)index;
-						if(this.Columns.Count >= i)
+						int i = Convert.ToInt32(index);
+						if(this.Columns.Count > i)
 						{
 							return dr[i].ToString().Trim();
 						}
@@ -203,8 +203,8 @@ namespace ObdaLin.Framework
 					case "System.Int16"  :
 					case "System.Int32"  :
 					case "System.Int64"  :
-						int i = (int)index;
-						if(this.Columns.Count >= i)
+						int i = Convert.ToInt32(index);
+						if(this.Columns.Count > i)
 						{
 							dr[i] = value;
 						}

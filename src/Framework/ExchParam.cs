@@ -32,7 +32,7 @@ namespace ObdaLin.Framework
 		public void InitilizeParam()
 		{
             _sendParam.Clear();
-            _getParam.Clear();
+            _getParam.Initilize();
 
 		}
 		public ExchParam()
@@ -149,7 +149,7 @@ namespace ObdaLin.Framework
                         ExchObject objItem = (ExchObject)_objList[i];
                         if (objItem.Name.ToLower() == objName.ToLower())
                         {
-                            switch (objItem.Value.GetType().Name)
+                            switch (objItem.Value?.GetType().Name)
                             {
                                 case "ExchTable":
                                     objResult = ((ExchTable)objItem.Value);
@@ -174,7 +174,7 @@ namespace ObdaLin.Framework
                 for (int i = 0; i < _objList.Count; i++)
                 {
                     ExchObject objItem = (ExchObject)_objList[i];
-                    if (objItem.Name == objName)
+                    if (objItem.Name.ToLower() == objName.ToLower())
                     {
                         objItem.Value = value;
                         hasAdded = false;

@@ -113,6 +113,7 @@ namespace ObdaLin.Framework
 		/// <returns></returns>
 		public int getColumnMaxLen(string columnName)
 		{
+			columnName = columnName.ToLower();
 			int maxLen = 0;
 			if(_DataSchema != null)
 			{
@@ -285,8 +286,8 @@ namespace ObdaLin.Framework
 					case "System.Int16":
 					case "System.Int32":
 					case "System.Int64":
-						int i = (int)index;
-						if(_DataTable.Columns.Count >= i)
+						int i = Convert.ToInt32(index);
+						if(_DataTable.Columns.Count > i)
 						{
 							return dr[i].ToString().Trim().Replace("'","‘").Replace(",","，");
 						}
@@ -320,8 +321,8 @@ namespace ObdaLin.Framework
 					case "System.Int16":
 					case "System.Int32":
 					case "System.Int64":
-						int i = (int)index;
-						if(_DataTable.Columns.Count >= i)
+						int i = Convert.ToInt32(index);
+						if(_DataTable.Columns.Count > i)
 						{
 							dr[i] = value;
 						}
@@ -592,7 +593,8 @@ namespace ObdaLin.Framework
         {
             ExchTable et = new ExchTable(TableName, KeyList);
             et.DataTable = _DataTable.Copy();
-            et.DataTable.Rows[0]["guid"] = Guid.NewGuid().ToString();
+            if (et.DataTable.Rows.Count > 0)
+                et.DataTable.Rows[0]["guid"] = Guid.NewGuid().ToString();
             et.DataSchema = _DataSchema;
             et._DataEditMode = tagEditMode.EM_Insert;
             return et;
