@@ -30,12 +30,13 @@ namespace ObdaLin.Framework.Tests
             Assert.Equal("select TOP 10 " + body, s.SQL);
             s.IsBlock = false;
             Assert.Equal("select TOP 2 " + body, s.SQL);
+            Assert.Equal(10, s.BlockSize);
 
             s.DBType = tagDBType.Oracle;
             Assert.Equal("select * from (select" + body + ") where rownum<3", s.SQL);
             s.IsBlock = true;
             s.BlockSize = 10;
-            Assert.Equal("select * from (select" + body + ") where rownum<10", s.SQL);
+            Assert.Equal("select * from (select" + body + ") where rownum<=10", s.SQL);
             s.BlockSize = 0;
             Assert.Equal("select" + body, s.SQL);
         }
@@ -90,6 +91,8 @@ namespace ObdaLin.Framework.Tests
             s.SQL_From = "t";
             s.AddWhereForMove("el_no!el_date", "A", tagDBMoveMethod.DM_MovePrevious);
             Assert.Equal("select TOP 2  * From t Where (el_no < 'A') Order By el_date Desc", s.SQL);
+            s.AddWhereForMove("el_no!el_date", "B", tagDBMoveMethod.DM_MoveNext);
+            Assert.Equal("select TOP 2  * From t Where (el_no > 'B') Order By el_date ", s.SQL);
         }
 
         [Fact]

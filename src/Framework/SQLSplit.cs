@@ -234,6 +234,7 @@ namespace ObdaLin.Framework
 		public void AddWhereForMove(string KeyList,string ValueList,tagDBMoveMethod MoveMethod)
 		{
             _WhereForMove = "";
+            SQL_OrderBy = "";
 			string KeyRealName = KeyList;
             string KeyOderValue = KeyList;
 
@@ -440,31 +441,31 @@ namespace ObdaLin.Framework
                         if (_BlockSize > 0)
                         {
 
-                            NewSQL = "select * from (" + NewSQL + ") where rownum<" + _BlockSize;
+                            NewSQL = "select * from (" + NewSQL + ") where rownum<=" + _BlockSize;
                         }
                     }
                     else
                     {
-                        _BlockSize = 1;
                         NewSQL = "select * from (" + NewSQL + ") where rownum<3";
                     }
                     break;
                 case tagDBType.SqlServer:
                 case tagDBType.OleDB:
                 default:
+                    int topSize;
                     if (isBlock)
                     {
                         if (_BlockSize <= 0)
                         {
                             _BlockSize = 50;
                         }
-
+                        topSize = _BlockSize;
                     }
                     else
                     {
-                        _BlockSize = 2;
+                        topSize = 2;
                     }
-                    NewSQL = NewSQL.Substring(0, 6) + " TOP " + _BlockSize.ToString() + " " + NewSQL.Substring(6, NewSQL.Length - 6);
+                    NewSQL = NewSQL.Substring(0, 6) + " TOP " + topSize.ToString() + " " + NewSQL.Substring(6, NewSQL.Length - 6);
                     break;
 
             }
