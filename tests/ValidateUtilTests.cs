@@ -43,6 +43,7 @@ namespace ObdaLin.Framework.Tests
             dt.Columns.Add("qty", typeof(decimal));
             dt.Columns.Add("n", typeof(int));
             dt.Columns.Add("day", typeof(DateTime));
+            dt.Columns.Add("pic", typeof(byte[]));
             Assert.False(ValidateUtil.DataRowCheckDefault(dt));
 
             DataRow dr = ValidateUtil.DataRowNewDefault(dt);
@@ -58,6 +59,9 @@ namespace ObdaLin.Framework.Tests
             dr["qty"] = 0.00m;
             Assert.True(ValidateUtil.DataRowCheckDefault(dt));
             dr["qty"] = 0m;
+            dr["pic"] = new byte[] { 1 };
+            Assert.True(ValidateUtil.DataRowCheckDefault(dt));
+            dr["pic"] = DBNull.Value;
             dr["name"] = "x";
             Assert.True(ValidateUtil.DataRowCheckDefault(dt));
         }
@@ -75,6 +79,7 @@ namespace ObdaLin.Framework.Tests
             Assert.Equal(-0.5m, ValidateUtil.ToDecimal("-.5"));
             Assert.Equal(0m, ValidateUtil.ToDecimal("1.2.3"));
             Assert.Equal(0m, ValidateUtil.ToDecimal("abc"));
+            Assert.Equal(0m, ValidateUtil.ToDecimal("-"));
             Assert.Equal(0m, ValidateUtil.ToDecimal(null));
             Assert.Equal(42, ValidateUtil.ToInt32("42"));
             Assert.Equal(0, ValidateUtil.ToInt32("4.2"));

@@ -103,10 +103,10 @@ namespace ObdaLin.Framework
         #region 数据行中是否有缺省值
         /// <summary>
         /// Looks only at the first row and returns true as soon as any non-guid column's text
-        /// differs from the default DataRowNewDefault writes. For example, a String column must be
-        /// non-empty, and an Int32 or Decimal column must not read "0", so a decimal 0.00 reads
-        /// "0.00" and counts as set. Columns of other types are ignored, and an empty table returns
-        /// false.
+        /// differs from the default DataRowNewDefault writes. For example, a String or Byte[] column
+        /// must be non-empty, and an Int32 or Decimal column must not read "0", so a decimal 0.00
+        /// reads "0.00" and counts as set. Columns of other types are ignored, and an empty table
+        /// returns false.
         /// </summary>
         public static bool DataRowCheckDefault(DataTable dt)
         {
@@ -123,10 +123,10 @@ namespace ObdaLin.Framework
                         switch (column.DataType.ToString())
                         {
                             case "System.String":
+                            case "System.Byte[]":
                                 if (dr[column.ColumnName].ToString() != "")
                                     hasDefault = true;
                                 break;
-                            case "System.Byte[]":
                             case "System.Int32":
                             case "System.Decimal":
                                 if (dr[column.ColumnName].ToString() != "0")
@@ -267,7 +267,9 @@ namespace ObdaLin.Framework
             // direct subkeys, not its values. A missing key makes OpenSubKey return null, so the
             // next call throws.
             RegistryKey rootOpenKey = Registry.LocalMachine.OpenSubKey(HKeyString);
-            return rootOpenKey.GetSubKeyNames();
+            string[] names = rootOpenKey.GetSubKeyNames();
+            rootOpenKey.Close();
+            return names;
         }
 
         /// <summary>
@@ -284,6 +286,7 @@ namespace ObdaLin.Framework
             // Reads from HKEY_LOCAL_MACHINE. A missing value name gives null, while a value stored
             // with a non-string type makes the cast throw.
             Value2 = (string)rootOpenKey.GetValue(ValueName);
+            rootOpenKey.Close();
             return Value2;
         }
         /// <summary>
@@ -300,6 +303,7 @@ namespace ObdaLin.Framework
             int Value2 = 0;
             RegistryKey rootOpenKey = Registry.LocalMachine.OpenSubKey(HKeyString);
             Value2 = (int)rootOpenKey.GetValue(ValueName);
+            rootOpenKey.Close();
             return Value2;
         }
         /// <summary>
@@ -314,6 +318,7 @@ namespace ObdaLin.Framework
             // missing parents first; the string is stored as a text value.
             RegistryKey key = Registry.CurrentUser.CreateSubKey(HKeyString);
             key.SetValue(ValueName, Value);
+            key.Close();
         }
         /// <summary>
         /// 根据提供的注册表的表项名得到对应的值
@@ -328,6 +333,7 @@ namespace ObdaLin.Framework
             // missing value name returns null.
             RegistryKey key = Registry.CurrentUser.CreateSubKey(HKeyString);
             Value = (string)key.GetValue(ValueName);
+            key.Close();
             return Value;
         }
         #endregion
@@ -405,7 +411,7 @@ namespace ObdaLin.Framework
 			Regex pureNumberRegex1=new Regex(@"[0-9]*[.][0-9]*[.][0-9]*");
 			Regex pureNumberRegex2=new Regex(@"[0-9]*[-][0-9]*[-][0-9]*");
             string pattern1 = @"^([-]|[.]|[-.]|[0-9])[0-9]*[.]*[0-9]+$";
-			string pattern2=@"^([-]|[0-9])[0-9]*$";
+			string pattern2=@"^[-]?[0-9]+$";
             Regex pureNumberRegex3 = new Regex("(" + pattern1 + ")|(" + pattern2 + ")");
 			return (!notNumberRegex.IsMatch(strNumber))
 				&& (!pureNumberRegex1.IsMatch(strNumber))
