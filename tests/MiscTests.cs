@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Xml;
 using ObdaLin.Framework;
@@ -121,14 +122,15 @@ namespace ObdaLin.Framework.Tests
             Assert.Equal("E1", back.Tables["Alone"].Rows[0]["el_no"]);
 
             FieldStyle[] fs = new FieldStyle[3];
-            fs[0].DataCaption = "Customer";
+            fs[0].DataCaption = "Customer & <Co>";
             fs[0].DataColumnName = "CustName";
             fs[0].Width = 80;
-            fs[1].DataCaption = "Id";
-            fs[1].DataColumnName = "CustID";
-            fs[1].DataType = tagDataType.ST_Int;
-            fs[2].DataCaption = "Pick";
-            fs[2].DataColumnName = "CheckBool";
+            fs[1].DataCaption = "Pick";
+            fs[1].DataColumnName = "CheckBool";
+            fs[2].DataCaption = "Id";
+            fs[2].DataColumnName = "CustID";
+            fs[2].DataType = tagDataType.ST_Int;
+            sample.Tables["Customers"].Rows[0]["CustName"] = "A&B";
             Assert.True(WinXML.DataWriteExcelXml(dir + "/", "cust", fs, sample.Tables["Customers"]));
             doc = new XmlDocument();
             doc.Load(Path.Combine(dir, "cust.xml"));
@@ -138,7 +140,10 @@ namespace ObdaLin.Framework.Tests
             Assert.Equal("4", table.Attributes["ss:ExpandedRowCount"].Value);
             XmlNodeList rows = table.SelectNodes("s:Row", ns);
             Assert.Equal(4, rows.Count);
-            Assert.Equal(3, rows[0].ChildNodes.Count);
+            // The CheckBool column is left out of the widths, the captions and the rows alike.
+            Assert.Equal(new[] { "80", "0" }, table.SelectNodes("s:Column/@s:Width", ns).Cast<XmlNode>().Select(n => n.Value));
+            Assert.Equal(new[] { "Customer & <Co>", "Id" }, rows[0].ChildNodes.Cast<XmlNode>().Select(n => n.InnerText));
+            Assert.Equal("A&B", rows[1].ChildNodes[0].InnerText);
             Assert.Equal(2, rows[2].ChildNodes.Count);
             Assert.Equal("Customer2", rows[2].ChildNodes[0].InnerText);
             Assert.Equal("Number", rows[2].ChildNodes[1].FirstChild.Attributes["ss:Type"].Value);

@@ -509,6 +509,7 @@ namespace ObdaLin.Framework
 
             for (int i = 0; i < fs.Length; i++)
             {
+                if (fs[i].DataColumnName == "CheckBool") continue;
                 xmlwriter.WriteStartElement("Column");
                 xmlwriter.WriteAttributeString("ss:Width", fs[i].Width.ToString());
                 xmlwriter.WriteEndElement();
@@ -516,10 +517,11 @@ namespace ObdaLin.Framework
             xmlwriter.WriteStartElement("Row");
             for (int i = 0; i < fs.Length; i++)
             {
+                if (fs[i].DataColumnName == "CheckBool") continue;
                 xmlwriter.WriteStartElement("Cell");
                 xmlwriter.WriteStartElement("Data");
                 xmlwriter.WriteAttributeString("ss:Type", "String");
-                xmlwriter.WriteRaw(fs[i].DataCaption);
+                xmlwriter.WriteString(fs[i].DataCaption);
                 xmlwriter.WriteEndElement();
                 xmlwriter.WriteEndElement();
             }
@@ -544,7 +546,7 @@ namespace ObdaLin.Framework
                                 xmlwriter.WriteAttributeString("ss:Type", "String");
                                 break;
                         }
-                        xmlwriter.WriteRaw(dr[f.DataColumnName].ToString());
+                        xmlwriter.WriteString(dr[f.DataColumnName].ToString());
                         xmlwriter.WriteEndElement();
                         xmlwriter.WriteEndElement();
                     }
