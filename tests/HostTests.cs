@@ -52,7 +52,7 @@ namespace ObdaLin.Framework.Tests
             Assert.Equal("user id=mes;data source=localhost;password=mes;Connection Lifetime = 5;Pooling=true;Max Pool Size =100;Min Pool Size=10;", user.ConnString);
             user.SetDBType("OleDb");
             Assert.Equal(tagDBType.OleDB, user.DBType);
-            Assert.StartsWith("server=localhost;uid=mes;", user.ConnString);
+            Assert.Equal("Provider=SQLOLEDB;Data Source=localhost;User ID=mes;Password=mes;Initial Catalog=MES;", user.ConnString);
             Assert.Equal(NetWork.GetMacAddress(), user.MacAddress);
             Assert.Equal(NetWork.GetIPAddress(), user.IPAddress);
             Assert.Equal(NetWork.GetHostName(), user.HostName);
@@ -88,13 +88,16 @@ namespace ObdaLin.Framework.Tests
             };
             LoginUser user = new LoginUser();
             user.LoginTime = "08:00";
+            user.UserNo = "1001";
             TrackUser.AddUser(user);
             TrackUser.AddUser(new LoginUser());
-            string name = user.UserNo + "-" + user.MacName + "-" + user.IPAddress;
+            // An XML name can't start with a digit, so the first one is encoded.
+            string name = "_x0031_001-" + user.MacName + "-" + user.IPAddress;
             WaitFor(() => read() != null && read().ChildNodes.Count == 1);
             XmlElement entry = (XmlElement)read().FirstChild;
             Assert.Equal("LoginUser", read().Name);
             Assert.Equal(name, entry.Name);
+            Assert.Equal("1001", entry.GetAttribute("UserNo"));
             Assert.Equal("Operator", entry.GetAttribute("UserName"));
             Assert.Equal("08:00", entry.GetAttribute("LoginTime"));
 

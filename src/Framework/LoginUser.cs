@@ -147,6 +147,15 @@ namespace ObdaLin.Framework
 
                             break;
                         }
+                    case tagDBType.OleDB:
+                        {
+                            connstr = "Provider=SQLOLEDB;Data Source=" + _Servername
+                                + ";User ID=" + _UserID
+                                + ";Password=" + _PassWord
+                                + ";Initial Catalog=" + _DataBase + ";";
+
+                            break;
+                        }
                     case tagDBType.SqlServer:
                     default:
                         {

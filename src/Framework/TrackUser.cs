@@ -1,7 +1,8 @@
 /*
  * Keeps a process-wide list of LoginUser objects, at most one per MacAddress. After each AddUser
  * and RemoveUser it rewrites loginUser.xml from that list on a background thread. AddUser and
- * RemoveUser both change the static _userLst, which the writer thread reads.
+ * RemoveUser change the static _userLst under its lock, and the writer thread copies it under the
+ * same lock.
  */
 using System;
 using System.Threading;
@@ -9,6 +10,7 @@ using System.Collections;
 using System.Windows.Forms;
 using System.IO;
 using System.Xml;
+using System.Runtime.CompilerServices;
 
 namespace ObdaLin.Framework
 {
@@ -26,33 +28,39 @@ namespace ObdaLin.Framework
 		public static void AddUser(LoginUser user)
 		{
 			bool isNew = true;
-			// A user whose MacAddress is already listed is not added again, but the file is still
-			// rewritten.
-			for(int i =0 ; i < _userLst.Count ; i++)
+			lock(_userLst)
 			{
-				LoginUser lu = (LoginUser) _userLst[i];
-				if(lu.MacAddress.Equals(user.MacAddress))
+				// A user whose MacAddress is already listed is not added again, but the file is still
+				// rewritten.
+				for(int i =0 ; i < _userLst.Count ; i++)
 				{
-					isNew = false;
-					break;
+					LoginUser lu = (LoginUser) _userLst[i];
+					if(lu.MacAddress.Equals(user.MacAddress))
+					{
+						isNew = false;
+						break;
+					}
 				}
-			}
-			if(isNew)
-			{
-				_userLst.Add(user);
+				if(isNew)
+				{
+					_userLst.Add(user);
+				}
 			}
 			WriteUser();
 		}
 
 		public static void RemoveUser(LoginUser user)
 		{
-			for(int i=0;i < _userLst.Count ; i++)
+			lock(_userLst)
 			{
-				LoginUser lu=(LoginUser)_userLst[i];
-				if(lu.MacAddress.Equals(user.MacAddress))
+				for(int i=0;i < _userLst.Count ; i++)
 				{
-					_userLst.Remove(lu);
-					break;
+					LoginUser lu=(LoginUser)_userLst[i];
+					if(lu.MacAddress.Equals(user.MacAddress))
+					{
+						_userLst.Remove(lu);
+						break;
+					}
 				}
 			}
 			WriteUser();
@@ -75,6 +83,8 @@ namespace ObdaLin.Framework
 			XmlThread = null;
 		}
 		
+		// One caller at a time stops the last writer and starts the next.
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		static private void WriteUser()
 		{
 			StopXmlThread();
@@ -104,13 +114,16 @@ namespace ObdaLin.Framework
 			doc.AppendChild(dec);
 			XmlElement user = doc.CreateElement("LoginUser");
 			doc.AppendChild(user);
-			for(int i =0; i< _userLst.Count ; i++)
+			object[] users;
+			lock(_userLst) users = _userLst.ToArray();
+			for(int i =0; i< users.Length ; i++)
 			{
-				LoginUser lu=(LoginUser)_userLst[i];
+				LoginUser lu=(LoginUser)users[i];
 				// Each user becomes a child element of the LoginUser root, named
-				// UserNo-MacName-IPAddress, with the user's fields repeated as attributes.
+				// UserNo-MacName-IPAddress (characters an XML name can't hold are encoded as _xHHHH_),
+				// with the user's fields repeated as attributes.
 				string ss=lu.UserNo +"-"+ lu.MacName + "-" +lu.IPAddress;
-				XmlElement luser = doc.CreateElement(ss);
+				XmlElement luser = doc.CreateElement(XmlConvert.EncodeLocalName(ss));
 				luser.SetAttribute("UserNo",lu.UserNo);
 				luser.SetAttribute("UserName",lu.UserName);
 				luser.SetAttribute("RoleNo",lu.RoleNo);
@@ -124,10 +137,16 @@ namespace ObdaLin.Framework
 			// The path is relative, so the file is resolved against the process's current
 			// directory; a null encoding makes the writer use UTF-8.
 			XmlTextWriter wr = new XmlTextWriter(_xmlPath,null);
-			wr.Formatting=Formatting.Indented;
-			wr.Indentation=4;
-			doc.WriteContentTo(wr);
-			wr.Close();
+			try
+			{
+				wr.Formatting=Formatting.Indented;
+				wr.Indentation=4;
+				doc.WriteContentTo(wr);
+			}
+			finally
+			{
+				wr.Close();
+			}
 		}
 	}
 }
