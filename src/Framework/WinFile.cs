@@ -1,7 +1,8 @@
 /*
  * Wraps two Shell32 calls. SHGetFileInfo returns the small or large icon the shell shows for a
- * path, and ShellExecute is exposed as is. The file helpers build a time-stamped file name, read a
- * whole file as text, and write a line to a file, creating its directory first. The LineWrite
+ * path, copied before User32's DestroyIcon frees the shell's handle, and ShellExecute is exposed
+ * as is. The file helpers build a time-stamped file name, read a whole file as text, and write a
+ * line to a file, creating its directory first. The LineWrite
  * overloads all go through getFileSW, which owns path joining and directory creation, and each
  * closes its writer after one WriteLine.
  */
@@ -74,6 +75,9 @@ namespace ObdaLin.Framework
 			SHGFI uFlags
 			);
 
+        [DllImport("User32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
         [DllImport("Shell32.dll", EntryPoint = "ShellExecute")]
         public static extern int ShellExecute(
 			IntPtr hwnd,
@@ -101,9 +105,12 @@ namespace ObdaLin.Framework
 
 			// With UseFileAttributes the shell works from the attribute value passed here instead
 			// of reading the file, so the path need not exist. The return value is not checked;
-			// the icon is built from whatever handle is left in info.hIcon.
+			// the icon is built from whatever handle is left in info.hIcon. The returned icon is a
+			// copy, so the shell's handle is destroyed here.
 			SHGetFileInfo(strPath,256,out info,(uint)cbFileInfo,flags);
-			return(Icon.FromHandle(info.hIcon));
+			Icon icon = (Icon)Icon.FromHandle(info.hIcon).Clone();
+			DestroyIcon(info.hIcon);
+			return icon;
 		}
 		/// <summary>
 		/// Appends the current time as a Windows file time (100-nanosecond ticks) in decimal
