@@ -73,7 +73,10 @@ namespace ObdaLin.Framework
                 {
                     result = managementObject["MacAddress"].ToString();
                 }
+                managementObject.Dispose();
             }
+            managementObjectCollection.Dispose();
+            managementClass.Dispose();
             return result;
         }
     }

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the framework's System.Management (WMI) off Windows, where Mono's copy throws
- * NotImplementedException. It holds only what NetWork calls, and answers the one class it asks for,
- * Win32_NetworkAdapterConfiguration, from this machine's network interfaces.
+ * NotImplementedException. It holds only what NetWork calls, Dispose included, and answers the one
+ * class it asks for, Win32_NetworkAdapterConfiguration, from this machine's network interfaces.
  */
 using System;
 using System.Collections;
@@ -43,6 +43,11 @@ namespace System.Management
             }
             return new ManagementObjectCollection(adapters);
         }
+
+        // Holds nothing of the system's, so there is nothing to release.
+        public void Dispose()
+        {
+        }
     }
 
     public class ManagementObjectCollection : IEnumerable
@@ -58,6 +63,11 @@ namespace System.Management
         {
             return _objects.GetEnumerator();
         }
+
+        public void Dispose()
+        {
+            _objects.Clear();
+        }
     }
 
     public class ManagementObject
@@ -67,6 +77,11 @@ namespace System.Management
         public object this[string propertyName]
         {
             get { return Properties[propertyName]; }
+        }
+
+        public void Dispose()
+        {
+            Properties.Clear();
         }
     }
 }
