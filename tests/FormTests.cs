@@ -44,9 +44,9 @@ namespace ObdaLin.Framework.Tests
             }
         }
 
-        // Runs PageSet while a timer finds the dialog, edits it and clicks the named button; it
-        // returns the name and horizontal span the dialog opened with.
-        static string EditAndClose(LabPageSet page, string button)
+        // Runs PageSet while a timer finds the dialog, sets the zeroed boxes to 0 in turn, edits it
+        // and clicks the named button; it returns the name and horizontal span the dialog opened with.
+        static string EditAndClose(LabPageSet page, string button, params string[] zeroed)
         {
             string opened = null;
             int ticks = 0;
@@ -65,6 +65,10 @@ namespace ObdaLin.Framework.Tests
                     return;
                 }
                 opened = dialog.Controls["LabName"].Text + " " + ((NumericUpDown)dialog.Controls["LabXW"]).Value;
+                foreach (string box in zeroed)
+                {
+                    ((NumericUpDown)dialog.Controls[box]).Value = 0;
+                }
                 dialog.Controls["LabName"].Text = "Bin";
                 ((NumericUpDown)dialog.Controls["LabRow"]).Value = 6;
                 ((NumericUpDown)dialog.Controls["LabW"]).Value = 100;
@@ -95,6 +99,16 @@ namespace ObdaLin.Framework.Tests
             Assert.Equal(110m, page.LabXWi);
             Assert.Equal(65m, page.LabHi);
             Assert.Equal(2, page.LabColi);
+            Assert.Empty(Application.OpenForms);
+
+            // Height, vertical span and top margin all at zero pass the check, and the view still draws.
+            Exception thrown = null;
+            System.Threading.ThreadExceptionEventHandler record = (sender, e) => thrown = e.Exception;
+            Application.ThreadException += record;
+            EditAndClose(page, "btnOK", "LabH", "LabYW", "LabY");
+            Application.ThreadException -= record;
+            Assert.Null(thrown);
+            Assert.Equal(0m, page.LabYHi);
             Assert.Empty(Application.OpenForms);
         }
 

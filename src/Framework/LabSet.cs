@@ -542,6 +542,7 @@ namespace ObdaLin.Framework
 		{
 			Graphics g = this.panel1.CreateGraphics();
 			DrawPanel(this.panel1, g);
+			g.Dispose();
 		}
 
 		private void DrawPanel(Control con, Graphics g)
@@ -566,7 +567,9 @@ namespace ObdaLin.Framework
 			decimal d = Convert.ToDecimal((decimal)h / 100);
 			int LabH = Convert.ToInt32(d * 90);
 
-			decimal K = (decimal)LabH / (_LabYi + _LabYHi);
+			// A zero top margin and vertical span leave nothing to scale by, so the label is drawn
+			// at zero size.
+			decimal K = (_LabYi + _LabYHi) == 0 ? 0 : (decimal)LabH / (_LabYi + _LabYHi);
 			int LabW = (int)(K * _LabWi);
 			int LabH1 = (int)(K * _LabHi); 
 
@@ -594,6 +597,7 @@ namespace ObdaLin.Framework
 				GraphicsPath MarkPath2 = CreateRoundedRectPath(mirect2, 5);
 				_Graphics.FillPath(new SolidBrush(Color.White), MarkPath2);
 				_Graphics.DrawPath(p, MarkPath2);
+				MarkPath2.Dispose();
 				_Graphics.DrawLine(new Pen(Color.White), rect.X + rect.Width, rect.Y, rect.X + rect.Width, rect.Y + rect.Height);
 			}
 			if (_LabRowi > 1)
@@ -608,6 +612,7 @@ namespace ObdaLin.Framework
 				GraphicsPath MarkPath3 = CreateRoundedRectPath(mirect3, 5);
 				_Graphics.FillPath(new SolidBrush(Color.White), MarkPath3);
 				_Graphics.DrawPath(p, MarkPath3);
+				MarkPath3.Dispose();
 				_Graphics.DrawLine(new Pen(Color.White), rect.X, rect.Y + rect.Height, rect.X + rect.Width, rect.Y + rect.Height);
 			}
 
@@ -689,6 +694,12 @@ namespace ObdaLin.Framework
 			_Graphics.DrawString(s4, this.Font, Brushes.Black, sc);
 
 			g.DrawImage(_Bitmap, 0, 0);
+			MarkPath.Dispose();
+			p.Dispose();
+			p1.Dispose();
+			p2.Dispose();
+			_Graphics.Dispose();
+			_Bitmap.Dispose();
 		}
 
 		public GraphicsPath CreateRoundedRectPath(Rectangle rect, int radius)
@@ -748,8 +759,8 @@ namespace ObdaLin.Framework
 		}
 		private void LabXW_Validated(object sender, System.EventArgs e)
 		{
-			CheckValue();
-			DrawView();
+			if (CheckValue())
+				DrawView();
 		}
 	}
 }
