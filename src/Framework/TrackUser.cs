@@ -115,7 +115,10 @@ namespace ObdaLin.Framework
 			XmlElement user = doc.CreateElement("LoginUser");
 			doc.AppendChild(user);
 			object[] users;
-			lock(_userLst) users = _userLst.ToArray();
+			lock(_userLst)
+			{
+				users = _userLst.ToArray();
+			}
 			for(int i =0; i< users.Length ; i++)
 			{
 				LoginUser lu=(LoginUser)users[i];
