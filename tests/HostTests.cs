@@ -15,13 +15,16 @@ namespace ObdaLin.Framework.Tests
 {
     public class HostTests
     {
+        // Asks done() again until it holds, at most ten seconds, and asserts its last answer.
         static void WaitFor(Func<bool> done)
         {
-            for (int i = 0; i < 100 && !done(); i++)
+            bool ok = done();
+            for (int i = 0; i < 100 && !ok; i++)
             {
                 Thread.Sleep(100);
+                ok = done();
             }
-            Assert.True(done());
+            Assert.True(ok);
         }
 
         [Fact]
@@ -93,16 +96,18 @@ namespace ObdaLin.Framework.Tests
             TrackUser.AddUser(new LoginUser());
             // An XML name can't start with a digit, so the first one is encoded.
             string name = "_x0031_001-" + user.MacName + "-" + user.IPAddress;
-            WaitFor(() => read() != null && read().ChildNodes.Count == 1);
-            XmlElement entry = (XmlElement)read().FirstChild;
-            Assert.Equal("LoginUser", read().Name);
+            // The writer thread may rewrite the file at any time, so each check looks at one read.
+            XmlElement root = null;
+            WaitFor(() => (root = read()) != null && root.ChildNodes.Count == 1);
+            XmlElement entry = (XmlElement)root.FirstChild;
+            Assert.Equal("LoginUser", root.Name);
             Assert.Equal(name, entry.Name);
             Assert.Equal("1001", entry.GetAttribute("UserNo"));
             Assert.Equal("Operator", entry.GetAttribute("UserName"));
             Assert.Equal("08:00", entry.GetAttribute("LoginTime"));
 
             TrackUser.RemoveUser(user);
-            WaitFor(() => read() != null && read().ChildNodes.Count == 0);
+            WaitFor(() => (root = read()) != null && root.ChildNodes.Count == 0);
         }
 
         [Fact]
