@@ -240,8 +240,8 @@ namespace ObdaLin.Framework
             0,
             0,
             0});
-			this.LabY.Validated += new System.EventHandler(this.LabXW_Validated);
-			this.LabY.ValueChanged += new System.EventHandler(this.LabXW_ValueChanged);
+			this.LabY.Validated += new System.EventHandler(this.LabValue_Validated);
+			this.LabY.ValueChanged += new System.EventHandler(this.LabValue_ValueChanged);
 			// 
 			// LabH
 			// 
@@ -260,8 +260,8 @@ namespace ObdaLin.Framework
             0,
             0,
             65536});
-			this.LabH.Validated += new System.EventHandler(this.LabXW_Validated);
-			this.LabH.ValueChanged += new System.EventHandler(this.LabXW_ValueChanged);
+			this.LabH.Validated += new System.EventHandler(this.LabValue_Validated);
+			this.LabH.ValueChanged += new System.EventHandler(this.LabValue_ValueChanged);
 			// 
 			// LabX
 			// 
@@ -280,8 +280,8 @@ namespace ObdaLin.Framework
             0,
             0,
             0});
-			this.LabX.Validated += new System.EventHandler(this.LabXW_Validated);
-			this.LabX.ValueChanged += new System.EventHandler(this.LabXW_ValueChanged);
+			this.LabX.Validated += new System.EventHandler(this.LabValue_Validated);
+			this.LabX.ValueChanged += new System.EventHandler(this.LabValue_ValueChanged);
 			// 
 			// LabW
 			// 
@@ -300,8 +300,8 @@ namespace ObdaLin.Framework
             0,
             0,
             65536});
-			this.LabW.Validated += new System.EventHandler(this.LabXW_Validated);
-			this.LabW.ValueChanged += new System.EventHandler(this.LabXW_ValueChanged);
+			this.LabW.Validated += new System.EventHandler(this.LabValue_Validated);
+			this.LabW.ValueChanged += new System.EventHandler(this.LabValue_ValueChanged);
 			// 
 			// LabCol
 			// 
@@ -319,8 +319,8 @@ namespace ObdaLin.Framework
             0,
             0,
             0});
-			this.LabCol.Validated += new System.EventHandler(this.LabXW_Validated);
-			this.LabCol.ValueChanged += new System.EventHandler(this.LabXW_ValueChanged);
+			this.LabCol.Validated += new System.EventHandler(this.LabValue_Validated);
+			this.LabCol.ValueChanged += new System.EventHandler(this.LabValue_ValueChanged);
 			// 
 			// LabYW
 			// 
@@ -339,8 +339,8 @@ namespace ObdaLin.Framework
             0,
             0,
             65536});
-			this.LabYW.Validated += new System.EventHandler(this.LabXW_Validated);
-			this.LabYW.ValueChanged += new System.EventHandler(this.LabXW_ValueChanged);
+			this.LabYW.Validated += new System.EventHandler(this.LabValue_Validated);
+			this.LabYW.ValueChanged += new System.EventHandler(this.LabValue_ValueChanged);
 			// 
 			// LabRow
 			// 
@@ -358,8 +358,8 @@ namespace ObdaLin.Framework
             0,
             0,
             0});
-			this.LabRow.Validated += new System.EventHandler(this.LabXW_Validated);
-			this.LabRow.ValueChanged += new System.EventHandler(this.LabXW_ValueChanged);
+			this.LabRow.Validated += new System.EventHandler(this.LabValue_Validated);
+			this.LabRow.ValueChanged += new System.EventHandler(this.LabValue_ValueChanged);
 			// 
 			// LabXW
 			// 
@@ -378,8 +378,8 @@ namespace ObdaLin.Framework
             0,
             0,
             65536});
-			this.LabXW.Validated += new System.EventHandler(this.LabXW_Validated);
-			this.LabXW.ValueChanged += new System.EventHandler(this.LabXW_ValueChanged);
+			this.LabXW.Validated += new System.EventHandler(this.LabValue_Validated);
+			this.LabXW.ValueChanged += new System.EventHandler(this.LabValue_ValueChanged);
 			// 
 			// label1
 			// 
@@ -547,11 +547,11 @@ namespace ObdaLin.Framework
 
 		private void DrawPanel(Control con, Graphics g)
 		{
-			Bitmap _Bitmap;
-			Graphics _Graphics;
-			_Bitmap = new Bitmap(con.ClientSize.Width, con.ClientSize.Height);
-			_Graphics = Graphics.FromImage(_Bitmap);
-			_Graphics.Clear(Color.White);
+			Bitmap bitmap;
+			Graphics graphics;
+			bitmap = new Bitmap(con.ClientSize.Width, con.ClientSize.Height);
+			graphics = Graphics.FromImage(bitmap);
+			graphics.Clear(Color.White);
           
 			decimal xd100 = (decimal)con.ClientSize.Width / 100;
 			decimal yd100 = (decimal)con.ClientSize.Height / 100;
@@ -560,11 +560,11 @@ namespace ObdaLin.Framework
 			int x = Convert.ToInt32(xd100 * 15);
 			int y = Convert.ToInt32(yd100 * 15);
 			Rectangle rect = new Rectangle(x, y, w, h);
-			_Graphics.FillRectangle(new SolidBrush(Color.LightGray), rect);
-			_Graphics.DrawLine(new Pen(Color.Black), rect.X, rect.Y, rect.X + rect.Width, rect.Y);
-			_Graphics.DrawLine(new Pen(Color.Black), rect.X, rect.Y, rect.X, rect.Y + rect.Height);
+			graphics.FillRectangle(new SolidBrush(Color.LightGray), rect);
+			graphics.DrawLine(new Pen(Color.Black), rect.X, rect.Y, rect.X + rect.Width, rect.Y);
+			graphics.DrawLine(new Pen(Color.Black), rect.X, rect.Y, rect.X, rect.Y + rect.Height);
 
-			decimal d = Convert.ToDecimal((decimal)h / 100);
+			decimal d = (decimal)h / 100;
 			int LabH = Convert.ToInt32(d * 90);
 
 			// A zero top margin and vertical span leave nothing to scale by, so the label is drawn
@@ -582,8 +582,8 @@ namespace ObdaLin.Framework
 			Rectangle mirect = new Rectangle(LabX, LabY, LabW, LabH1);
 			Pen p = new Pen(Color.Black, 1);
 			GraphicsPath MarkPath = CreateRoundedRectPath(mirect, 5);
-			_Graphics.FillPath(new SolidBrush(Color.White), MarkPath);
-			_Graphics.DrawPath(p, MarkPath);
+			graphics.FillPath(new SolidBrush(Color.White), MarkPath);
+			graphics.DrawPath(p, MarkPath);
 
 			if (_LabColi > 1)
 			{
@@ -595,10 +595,10 @@ namespace ObdaLin.Framework
 				int H = LabH1;
 				Rectangle mirect2 = new Rectangle(LabX + LabXW, LabY, W, H);
 				GraphicsPath MarkPath2 = CreateRoundedRectPath(mirect2, 5);
-				_Graphics.FillPath(new SolidBrush(Color.White), MarkPath2);
-				_Graphics.DrawPath(p, MarkPath2);
+				graphics.FillPath(new SolidBrush(Color.White), MarkPath2);
+				graphics.DrawPath(p, MarkPath2);
 				MarkPath2.Dispose();
-				_Graphics.DrawLine(new Pen(Color.White), rect.X + rect.Width, rect.Y, rect.X + rect.Width, rect.Y + rect.Height);
+				graphics.DrawLine(new Pen(Color.White), rect.X + rect.Width, rect.Y, rect.X + rect.Width, rect.Y + rect.Height);
 			}
 			if (_LabRowi > 1)
 			{
@@ -610,96 +610,96 @@ namespace ObdaLin.Framework
 				}
 				Rectangle mirect3 = new Rectangle(LabX, LabY + LabYW, W, H);
 				GraphicsPath MarkPath3 = CreateRoundedRectPath(mirect3, 5);
-				_Graphics.FillPath(new SolidBrush(Color.White), MarkPath3);
-				_Graphics.DrawPath(p, MarkPath3);
+				graphics.FillPath(new SolidBrush(Color.White), MarkPath3);
+				graphics.DrawPath(p, MarkPath3);
 				MarkPath3.Dispose();
-				_Graphics.DrawLine(new Pen(Color.White), rect.X, rect.Y + rect.Height, rect.X + rect.Width, rect.Y + rect.Height);
+				graphics.DrawLine(new Pen(Color.White), rect.X, rect.Y + rect.Height, rect.X + rect.Width, rect.Y + rect.Height);
 			}
 
-			string s = "侧边距";
-			string s1 = "上边距";
-			string s2 = "横向跨度";
-			string s3 = "纵向跨度";
-			string s4 = "宽度";
-			string s5 = "高度";
-			string s6 = "标签行数";
-			string s7 = "标签列数";
+			string sideMarginText = "侧边距";
+			string topMarginText = "上边距";
+			string horizontalSpanText = "横向跨度";
+			string verticalSpanText = "纵向跨度";
+			string widthText = "宽度";
+			string heightText = "高度";
+			string rowCountText = "标签行数";
+			string columnCountText = "标签列数";
 			RectangleF sc;
 
-			SizeF sf = _Graphics.MeasureString(s, this.Font);
+			SizeF sf = graphics.MeasureString(sideMarginText, this.Font);
 			Pen p1 = new Pen(Color.Black, 1);
 			p1.CustomEndCap = new AdjustableArrowCap(p1.Width * 3, p1.Width * 3, true);
 			Pen p2 = new Pen(Color.Black, 1);
 			p2.CustomEndCap = new AdjustableArrowCap(p2.Width * 3, p2.Width * 3, true);
 			p2.CustomStartCap = new AdjustableArrowCap(p2.Width * 3, p2.Width * 3, true);
-			_Graphics.DrawLine(new Pen(Color.Black), rect.X, sf.Height, rect.X, rect.Y - 2);
-			_Graphics.DrawLine(new Pen(Color.Black), mirect.X, sf.Height, mirect.X, mirect.Y - ((mirect.Y - rect.Y) / 2));
-			int as1 = rect.X + Convert.ToInt32((K * _LabXi) / 2);
-			_Graphics.DrawLine(p1, as1, sf.Height, as1, rect.Y - 5);
-			sc = new RectangleF(as1 - sf.Width / 2, 0, sf.Width, sf.Height);
-			_Graphics.DrawString(s, this.Font, Brushes.Black, sc);
+			graphics.DrawLine(new Pen(Color.Black), rect.X, sf.Height, rect.X, rect.Y - 2);
+			graphics.DrawLine(new Pen(Color.Black), mirect.X, sf.Height, mirect.X, mirect.Y - ((mirect.Y - rect.Y) / 2));
+			int sideArrowX = rect.X + Convert.ToInt32((K * _LabXi) / 2);
+			graphics.DrawLine(p1, sideArrowX, sf.Height, sideArrowX, rect.Y - 5);
+			sc = new RectangleF(sideArrowX - sf.Width / 2, 0, sf.Width, sf.Height);
+			graphics.DrawString(sideMarginText, this.Font, Brushes.Black, sc);
 
-			sf = _Graphics.MeasureString(s1, this.Font);
-			_Graphics.DrawLine(new Pen(Color.Black), rect.X - 10, rect.Y, rect.X - 2, rect.Y);
-			_Graphics.DrawLine(new Pen(Color.Black), rect.X - 10, mirect.Y, mirect.X - ((mirect.X - rect.X) / 2), mirect.Y);
-			int as2 = rect.Y + Convert.ToInt32((K * _LabYi) / 2);
-			_Graphics.DrawLine(p1, rect.X - 15, as2, rect.X - 8, as2);
+			sf = graphics.MeasureString(topMarginText, this.Font);
+			graphics.DrawLine(new Pen(Color.Black), rect.X - 10, rect.Y, rect.X - 2, rect.Y);
+			graphics.DrawLine(new Pen(Color.Black), rect.X - 10, mirect.Y, mirect.X - ((mirect.X - rect.X) / 2), mirect.Y);
+			int topArrowY = rect.Y + Convert.ToInt32((K * _LabYi) / 2);
+			graphics.DrawLine(p1, rect.X - 15, topArrowY, rect.X - 8, topArrowY);
 			sc = new RectangleF(rect.X - sf.Width - 2, rect.Y - sf.Height, sf.Width, sf.Height);
-			_Graphics.DrawString(s1, this.Font, Brushes.Black, sc);
+			graphics.DrawString(topMarginText, this.Font, Brushes.Black, sc);
 
-			sf = _Graphics.MeasureString(s2, this.Font);
-			_Graphics.DrawLine(new Pen(Color.Black), mirect.X + LabXW, sf.Height, mirect.X + LabXW, mirect.Y - ((mirect.Y - rect.Y) / 2));
-			_Graphics.DrawLine(p2, mirect.X, rect.Y - (sf.Height / 2), mirect.X + LabXW, rect.Y - (sf.Height / 2));
+			sf = graphics.MeasureString(horizontalSpanText, this.Font);
+			graphics.DrawLine(new Pen(Color.Black), mirect.X + LabXW, sf.Height, mirect.X + LabXW, mirect.Y - ((mirect.Y - rect.Y) / 2));
+			graphics.DrawLine(p2, mirect.X, rect.Y - (sf.Height / 2), mirect.X + LabXW, rect.Y - (sf.Height / 2));
 			sc = new RectangleF(mirect.X + (LabXW / 2) - (sf.Width) / 2, rect.Y - sf.Height, sf.Width, sf.Height);
-			_Graphics.FillRectangle(Brushes.White, sc);
-			_Graphics.DrawString(s2, this.Font, Brushes.Black, sc);
+			graphics.FillRectangle(Brushes.White, sc);
+			graphics.DrawString(horizontalSpanText, this.Font, Brushes.Black, sc);
 
-			sf = _Graphics.MeasureString(s3, this.Font);
-			_Graphics.DrawLine(new Pen(Color.Black), rect.X - 10, mirect.Y + LabYW, mirect.X - ((mirect.X - rect.X) / 2), mirect.Y + LabYW);
-			_Graphics.DrawLine(p2, rect.X - (sf.Height / 2), mirect.Y, rect.X - (sf.Height / 2), mirect.Y + LabYW);
+			sf = graphics.MeasureString(verticalSpanText, this.Font);
+			graphics.DrawLine(new Pen(Color.Black), rect.X - 10, mirect.Y + LabYW, mirect.X - ((mirect.X - rect.X) / 2), mirect.Y + LabYW);
+			graphics.DrawLine(p2, rect.X - (sf.Height / 2), mirect.Y, rect.X - (sf.Height / 2), mirect.Y + LabYW);
 			sc = new RectangleF(rect.X - sf.Width, mirect.Y + (LabYW / 2) - sf.Height, sf.Width, sf.Height);
-			_Graphics.FillRectangle(Brushes.White, sc);
-			_Graphics.DrawString(s3, this.Font, Brushes.Black, sc);
+			graphics.FillRectangle(Brushes.White, sc);
+			graphics.DrawString(verticalSpanText, this.Font, Brushes.Black, sc);
 
-			sf = _Graphics.MeasureString(s6, this.Font);
-			_Graphics.DrawLine(p1, rect.Right + 10, rect.Y, rect.Right + 10, rect.Bottom);
+			sf = graphics.MeasureString(rowCountText, this.Font);
+			graphics.DrawLine(p1, rect.Right + 10, rect.Y, rect.Right + 10, rect.Bottom);
 			sc = new RectangleF(rect.Right + 2,
 				rect.Y + (rect.Height) / 2 - sf.Height / 2,
 				sf.Width, sf.Height);
-			_Graphics.FillRectangle(Brushes.White, sc);
-			_Graphics.DrawString(s6, this.Font, Brushes.Black, sc);
+			graphics.FillRectangle(Brushes.White, sc);
+			graphics.DrawString(rowCountText, this.Font, Brushes.Black, sc);
 
-			sf = _Graphics.MeasureString(s7, this.Font);
-			_Graphics.DrawLine(p1, rect.X, rect.Bottom + 10, rect.Right, rect.Y + h + 10);
+			sf = graphics.MeasureString(columnCountText, this.Font);
+			graphics.DrawLine(p1, rect.X, rect.Bottom + 10, rect.Right, rect.Y + h + 10);
 			sc = new RectangleF(rect.X + (rect.Width) / 2 - sf.Width / 2,
 				rect.Bottom + 2,
 				sf.Width, sf.Height);
-			_Graphics.FillRectangle(Brushes.White, sc);
-			_Graphics.DrawString(s7, this.Font, Brushes.Black, sc);
+			graphics.FillRectangle(Brushes.White, sc);
+			graphics.DrawString(columnCountText, this.Font, Brushes.Black, sc);
 
-			sf = _Graphics.MeasureString(s5, this.Font);
-			_Graphics.DrawLine(p2, mirect.X + mirect.Width - sf.Height, mirect.Y, mirect.X + mirect.Width - sf.Height, mirect.Bottom);
+			sf = graphics.MeasureString(heightText, this.Font);
+			graphics.DrawLine(p2, mirect.X + mirect.Width - sf.Height, mirect.Y, mirect.X + mirect.Width - sf.Height, mirect.Bottom);
 			sc = new RectangleF(mirect.X + mirect.Width - sf.Width,
 				mirect.Y + mirect.Height / 2 - sf.Height / 2,
 				sf.Width, sf.Height);
-			_Graphics.FillRectangle(Brushes.White, sc);
-			_Graphics.DrawString(s5, this.Font, Brushes.Black, sc);
+			graphics.FillRectangle(Brushes.White, sc);
+			graphics.DrawString(heightText, this.Font, Brushes.Black, sc);
 
-			sf = _Graphics.MeasureString(s4, this.Font);
-			_Graphics.DrawLine(p2, mirect.X, mirect.Y + sf.Height, mirect.Right, mirect.Y + sf.Height);
+			sf = graphics.MeasureString(widthText, this.Font);
+			graphics.DrawLine(p2, mirect.X, mirect.Y + sf.Height, mirect.Right, mirect.Y + sf.Height);
 			sc = new RectangleF(mirect.X + mirect.Width / 2 - sf.Width / 2,
 				mirect.Y + sf.Height / 2,
 				sf.Width, sf.Height);
-			_Graphics.FillRectangle(Brushes.White, sc);
-			_Graphics.DrawString(s4, this.Font, Brushes.Black, sc);
+			graphics.FillRectangle(Brushes.White, sc);
+			graphics.DrawString(widthText, this.Font, Brushes.Black, sc);
 
-			g.DrawImage(_Bitmap, 0, 0);
+			g.DrawImage(bitmap, 0, 0);
 			MarkPath.Dispose();
 			p.Dispose();
 			p1.Dispose();
 			p2.Dispose();
-			_Graphics.Dispose();
-			_Bitmap.Dispose();
+			graphics.Dispose();
+			bitmap.Dispose();
 		}
 
 		public GraphicsPath CreateRoundedRectPath(Rectangle rect, int radius)
@@ -716,7 +716,7 @@ namespace ObdaLin.Framework
 			return roundRect;
 		}
 		
-		private void LabXW_ValueChanged(object sender, System.EventArgs e)
+		private void LabValue_ValueChanged(object sender, System.EventArgs e)
 		{		
 			if (CheckValue())
 				DrawView();
@@ -724,7 +724,7 @@ namespace ObdaLin.Framework
 
 		private bool CheckValue()
 		{
-			bool _True = true;
+			bool valid = true;
 
 			decimal X = this.LabX.Value;
 			decimal Y = this.LabY.Value;
@@ -736,15 +736,15 @@ namespace ObdaLin.Framework
 			int Col = Convert.ToInt32(this.LabCol.Value);
 			if (W > XW)
 			{
-				_True = false;
+				valid = false;
 				MessageBox.Show("宽度不能大于横向跨度");
 			}
 			if (H > YW)
 			{
-				_True = false;
+				valid = false;
 				MessageBox.Show("高度不能大于纵向跨度");
 			}
-			if (_True)
+			if (valid)
 			{
 				_LabXi = X;
 				_LabYi = Y;
@@ -755,9 +755,9 @@ namespace ObdaLin.Framework
 				_LabRowi = Row;
 				_LabColi = Col;
 			}
-			return _True;
+			return valid;
 		}
-		private void LabXW_Validated(object sender, System.EventArgs e)
+		private void LabValue_Validated(object sender, System.EventArgs e)
 		{
 			if (CheckValue())
 				DrawView();
