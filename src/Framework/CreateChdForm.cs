@@ -38,11 +38,11 @@ namespace ObdaLin.Framework
             assName.SetPublicKeyToken(PKToken);
             // Assembly.Load throws if no assembly matching this name, version and token can be
             // found.
-            Assembly Ass = Assembly.Load(assName);
+            Assembly assembly = Assembly.Load(assName);
 
             // Activator.CreateInstance needs a public parameterless constructor. An unknown
             // TypeName makes GetType return null, and then the call throws.
-            ObjectHandle hFinst = new ObjectHandle(Activator.CreateInstance(Ass.GetType(TypeName)));
+            ObjectHandle hFinst = new ObjectHandle(Activator.CreateInstance(assembly.GetType(TypeName)));
 
             return hFinst;
         }

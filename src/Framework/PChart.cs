@@ -195,9 +195,9 @@ namespace ObdaLin.Framework
             for (int i = 0; i < _numChart.Length; i++)
             {
                 //重新设置UCL和LCL
-                 float abcd=_ns * (float)Math.Sqrt(_pbar * (100 - _pbar) / _numChart[i].NQty);
-                 _numChart[i].UCL = _pbar + abcd;
-                 _numChart[i].LCL = _pbar - abcd;
+                 float offset=_ns * (float)Math.Sqrt(_pbar * (100 - _pbar) / _numChart[i].NQty);
+                 _numChart[i].UCL = _pbar + offset;
+                 _numChart[i].LCL = _pbar - offset;
                  _ucl = Math.Max(_ucl, _numChart[i].UCL);
                  _lcl = Math.Min(_lcl, _numChart[i].LCL);
                 // Offset by one because column 0 holds the labels.

@@ -74,7 +74,7 @@ namespace ObdaLin.Framework
             get
             {
                 SendIndex = SendIndex.ToLower();
-                object tmpStr = null;
+                object paramValue = null;
                 bool result = false;
                 // The scan covers the full array, including any empty trailing slots, and stops at
                 // the first match.
@@ -83,21 +83,21 @@ namespace ObdaLin.Framework
                     if (mParamName[i] == SendIndex)
                     {
                         result = true;
-                        tmpStr = mParam[i];
+                        paramValue = mParam[i];
                         break;
                     }
                 }
                 if (!result)
                 {
-                    tmpStr = DefaultKey;
+                    paramValue = DefaultKey;
                 }
                 // A name that is missing with no default, or a stored null, shows a blocking
                 // dialog and still returns null.
-                if (tmpStr == null)
+                if (paramValue == null)
                 {
                     MessageBox.Show("GetParam没有取得值,也没有Default!!!");
                 }
-                return tmpStr;
+                return paramValue;
             }
             set
             {

@@ -17,9 +17,9 @@ namespace ObdaLin.Framework {
 		/// receives it.
 		/// </summary>
 		public static LoginUser GetUser(string APName) {
-			LoginUser lognUser = new LoginUser(APName);
-			lognUser.InitDesign();
-			return lognUser;
+			LoginUser loginUser = new LoginUser(APName);
+			loginUser.InitDesign();
+			return loginUser;
 		}
 		
 		public static DataSet MakeDataSet() {

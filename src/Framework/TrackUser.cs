@@ -125,8 +125,8 @@ namespace ObdaLin.Framework
 				// Each user becomes a child element of the LoginUser root, named
 				// UserNo-MacName-IPAddress (characters an XML name can't hold are encoded as _xHHHH_),
 				// with the user's fields repeated as attributes.
-				string ss=lu.UserNo +"-"+ lu.MacName + "-" +lu.IPAddress;
-				XmlElement luser = doc.CreateElement(XmlConvert.EncodeLocalName(ss));
+				string elementName=lu.UserNo +"-"+ lu.MacName + "-" +lu.IPAddress;
+				XmlElement luser = doc.CreateElement(XmlConvert.EncodeLocalName(elementName));
 				luser.SetAttribute("UserNo",lu.UserNo);
 				luser.SetAttribute("UserName",lu.UserName);
 				luser.SetAttribute("RoleNo",lu.RoleNo);
