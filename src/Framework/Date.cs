@@ -73,8 +73,7 @@ namespace ObdaLin.Framework
         /// <returns></returns>
         public static string GetTimeShort()
         {
-            DateTime d = DateTime.Now;
-            return GetTimeShort(d);
+            return GetTimeShort(DateTime.Now);
         }      
 
         /// <summary>
@@ -94,8 +93,7 @@ namespace ObdaLin.Framework
         /// <returns></returns>
         public static string GetDate()
         {
-            DateTime d = DateTime.Now;
-            return GetDate(d);
+            return GetDate(DateTime.Now);
         }
 
         /// <summary>
@@ -106,8 +104,8 @@ namespace ObdaLin.Framework
         public static string GetDate(DateTime de)
         {
             string rVal = "";
-            string Yen, Mon, Day;
-            Yen = de.Year.ToString();
+            string Year, Mon, Day;
+            Year = de.Year.ToString();
             Mon = de.Month.ToString();
             Day = de.Day.ToString();
 
@@ -121,7 +119,7 @@ namespace ObdaLin.Framework
             {
                 Day = "0" + Day;
             }
-            rVal = Yen + "/" + Mon + "/" + Day;
+            rVal = Year + "/" + Mon + "/" + Day;
             return rVal;
         }
 
@@ -143,13 +141,13 @@ namespace ObdaLin.Framework
             // and gets 0 seconds.
             if (tme.Length > 2)
             {
-                tmpDt = new DateTime((int)Convert.ToInt16(dte[0]), (int)Convert.ToInt16(dte[1]), (int)Convert.ToInt16(dte[2]),
-                    (int)Convert.ToInt16(tme[0]), (int)Convert.ToInt16(tme[1]), (int)Convert.ToInt16(tme[2]));
+                tmpDt = new DateTime(Convert.ToInt16(dte[0]), Convert.ToInt16(dte[1]), Convert.ToInt16(dte[2]),
+                    Convert.ToInt16(tme[0]), Convert.ToInt16(tme[1]), Convert.ToInt16(tme[2]));
             }
             else
             {
-                tmpDt = new DateTime((int)Convert.ToInt16(dte[0]), (int)Convert.ToInt16(dte[1]), (int)Convert.ToInt16(dte[2]),
-                    (int)Convert.ToInt16(tme[0]), (int)Convert.ToInt16(tme[1]), 00);
+                tmpDt = new DateTime(Convert.ToInt16(dte[0]), Convert.ToInt16(dte[1]), Convert.ToInt16(dte[2]),
+                    Convert.ToInt16(tme[0]), Convert.ToInt16(tme[1]), 00);
             }
 
             return tmpDt;
@@ -227,27 +225,27 @@ namespace ObdaLin.Framework
 
             // Both times go on the same fixed day, so only hour and minute count. Nothing wraps
             // past midnight, so "23:00" > "01:00" is true.
-            DateTime stime10 = new DateTime(2000, 1, 1, (int)Convert.ToInt16(tme1[0]), (int)Convert.ToInt16(tme1[1]), 0);
-            DateTime stime20 = new DateTime(2000, 1, 1, (int)Convert.ToInt16(tme2[0]), (int)Convert.ToInt16(tme2[1]), 0);
+            DateTime time1 = new DateTime(2000, 1, 1, Convert.ToInt16(tme1[0]), Convert.ToInt16(tme1[1]), 0);
+            DateTime time2 = new DateTime(2000, 1, 1, Convert.ToInt16(tme2[0]), Convert.ToInt16(tme2[1]), 0);
 
             // The operator was trimmed, so " >= " works; any other operator leaves the result
             // false.
             switch (Oper)
             {
                 case ">":
-                    rVal = (stime10 > stime20);
+                    rVal = (time1 > time2);
                     break;
                 case ">=":
-                    rVal = (stime10 >= stime20);
+                    rVal = (time1 >= time2);
                     break;
                 case "<":
-                    rVal = (stime10 < stime20);
+                    rVal = (time1 < time2);
                     break;
                 case "<=":
-                    rVal = (stime10 <= stime20);
+                    rVal = (time1 <= time2);
                     break;
                 case "==":
-                    rVal = (stime10 == stime20);
+                    rVal = (time1 == time2);
                     break;
             }
             return rVal;

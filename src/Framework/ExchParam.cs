@@ -89,30 +89,25 @@ namespace ObdaLin.Framework
 
         public string GetString(string key)
         {
-            object rtnobj = this[key];
-            return ValidateUtil.ToString(rtnobj);
+            return ValidateUtil.ToString(this[key]);
         }
         public decimal GetDecimal(string key)
         {
-            object rtnobj = this[key];
-            return ValidateUtil.ToDecimal(rtnobj);
+            return ValidateUtil.ToDecimal(this[key]);
         }
         public Int32 GetToInt32(string key)
         {
-            object rtnobj = this[key];
-            return ValidateUtil.ToInt32(rtnobj);
+            return ValidateUtil.ToInt32(this[key]);
         }
 
         public ExchTable GetExchTable(string key)
         {
-            object rtnobj = this[key];
-            return (ExchTable)rtnobj;
+            return (ExchTable)this[key];
         }
 
         public System.Data.DataTable GetDataTable(string key)
         {
-            object rtnobj = this[key];
-            return (System.Data.DataTable)rtnobj;
+            return (System.Data.DataTable)this[key];
         }
         public object this[string objName]
         {
@@ -170,18 +165,18 @@ namespace ObdaLin.Framework
             }
             set
             {
-                bool hasAdded = true;
+                bool isNew = true;
                 for (int i = 0; i < _objList.Count; i++)
                 {
                     ExchObject objItem = (ExchObject)_objList[i];
                     if (objItem.Name.ToLower() == objName.ToLower())
                     {
                         objItem.Value = value;
-                        hasAdded = false;
+                        isNew = false;
                         break;
                     }
                 }
-                if (hasAdded)
+                if (isNew)
                 {
                     ExchObject NewParam = new ExchObject(objName, value, objType);
                     _objList.Add(NewParam);

@@ -236,7 +236,7 @@ namespace ObdaLin.Framework
             _WhereForMove = "";
             SQL_OrderBy = "";
 			string KeyRealName = KeyList;
-            string KeyOderValue = KeyList;
+            string KeyOrderValue = KeyList;
 
             SQL_KeyList = KeyList;
 			int i = 0 ;
@@ -263,7 +263,7 @@ namespace ObdaLin.Framework
             if (i > -1) 
             {
                 KeyRealName = KeyList.Substring(0, i);
-                KeyOderValue = KeyList.Substring(i + 1);
+                KeyOrderValue = KeyList.Substring(i + 1);
             }
 
 
@@ -272,29 +272,29 @@ namespace ObdaLin.Framework
 			{
 				case tagDBMoveMethod.DM_MoveFirst:
 					{
-						AddSQLOrderBy(KeyOderValue);
+						AddSQLOrderBy(KeyOrderValue);
 						break;
 					}
 				case tagDBMoveMethod.DM_MoveLast:
 					{
-						AddSQLOrderBy(KeyOderValue,"Desc");
+						AddSQLOrderBy(KeyOrderValue,"Desc");
 						break;
 					}
 				case tagDBMoveMethod.DM_MoveNext:
 					{
-						AddSQLOrderBy(KeyOderValue);
+						AddSQLOrderBy(KeyOrderValue);
 						this.AddConditionWhere(KeyRealName,ValueList,">");
 						break;
 					}
 				case tagDBMoveMethod.DM_MovePrevious:
 					{
-						this.AddSQLOrderBy(KeyOderValue,"Desc");
+						this.AddSQLOrderBy(KeyOrderValue,"Desc");
 						this.AddConditionWhere(KeyRealName,ValueList,"<");
 						break;
 					}
 				case tagDBMoveMethod.DM_MoveTo:
 					{
-						AddSQLOrderBy(KeyOderValue);
+						AddSQLOrderBy(KeyOrderValue);
 						this.AddConditionWhere(KeyRealName,ValueList,"=");
 						break;
 					}
@@ -509,9 +509,7 @@ namespace ObdaLin.Framework
 
         public static SQLKeyValue GetSQLKeyValue(tagDBType dbType, string KeyList,string Values)
         {
-            SQLKeyValue returnValue = GetSQLKeyValue(dbType, KeyList, Values, "=");
-
-            return returnValue;
+            return GetSQLKeyValue(dbType, KeyList, Values, "=");
         }
 
         public static SQLKeyValue GetSQLKeyValue(tagDBType dbType, string KeyList, string Values, string Oper)
