@@ -247,14 +247,12 @@ namespace ObdaLin.Framework
 
 		public decimal GetDecimal(object index)
 		{
-			object obj0 = this[index];
-			return ValidateUtil.ToDecimal(obj0);
+			return ValidateUtil.ToDecimal(this[index]);
 		}
 		
 		public string GetString(object index)
 		{
-			object obj0 = this[index];
-			return ValidateUtil.ToString(obj0);
+			return ValidateUtil.ToString(this[index]);
 		}
 
 		/// <summary>
@@ -541,11 +539,9 @@ namespace ObdaLin.Framework
 			//	crtdate number,crttime number,rct_no nvarchar,matno nvarchar,
 			//	erpbillno nvarchar,ToCustId nvarchar
 
-			string ss = DeclareString;
-			string[] strArrays = ss.Split(',');
+			string[] strArrays = DeclareString.Split(',');
 			int ColumnSum = strArrays.Length;
 			DataTable dt = new DataTable();
-			DataColumn dc;
 			for(int i=0; i < ColumnSum; i++)
 			{
 				string[] ArrayString = strArrays[i].Trim().ToLower().Split(' ');

@@ -17,28 +17,24 @@ namespace ObdaLin.Framework
 
 		public static FormQueryObj[] GetQueryObj(FormQueryObj[] objs)
 		{
-			FormQueryObj[] returnObjs = null;
 			ArrayList results = new ArrayList();
 			foreach(FormQueryObj obj in objs)
 			{
 				if(! obj.qu_chk )
 					results.Add(obj);
 			}
-			returnObjs = (FormQueryObj[])results.ToArray(typeof( FormQueryObj ));
-			return returnObjs;
+			return (FormQueryObj[])results.ToArray(typeof( FormQueryObj ));
 		}
 
 		public static FormQueryObj[] GetCheckObj(FormQueryObj[] objs)
 		{
-			FormQueryObj[] returnObjs = null;
 			ArrayList results = new ArrayList();
 			foreach(FormQueryObj obj in objs)
 			{
 				if(  obj.qu_chk )
 					results.Add(obj);
 			}
-			returnObjs = (FormQueryObj[])results.ToArray(typeof( FormQueryObj ));
-			return returnObjs;
+			return (FormQueryObj[])results.ToArray(typeof( FormQueryObj ));
 		}
 
 	}

@@ -109,7 +109,7 @@ namespace ObdaLin.Framework
                 // width; e.g. USL 10, LSL 4, mean 5 gives centre 7, |7-5| = 2, Ca = 2/3 ≈
                 // 0.667. USL equal to LSL divides by zero and yields NaN or Infinity rather than
                 // an exception.
-                return (float)Math.Abs((_usl+_lsl)/2 - _xbar) / ((_usl - _lsl) / 2);
+                return Math.Abs((_usl+_lsl)/2 - _xbar) / ((_usl - _lsl) / 2);
             }
         }
 

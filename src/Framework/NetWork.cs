@@ -19,9 +19,7 @@ namespace ObdaLin.Framework
         /// <returns>主机名</returns>
         public static string GetHostName()
         {
-            string mystring;
-            mystring = System.Net.Dns.GetHostName();
-            return mystring;
+            return System.Net.Dns.GetHostName();
         }
 
         /// <summary>
@@ -30,9 +28,7 @@ namespace ObdaLin.Framework
         /// <returns>机器名</returns>
         public static string GetMachineName()
         {
-            string mystring;
-            mystring = System.Environment.MachineName;
-            return mystring;
+            return System.Environment.MachineName;
         }
 
         /// <summary>
@@ -41,10 +37,9 @@ namespace ObdaLin.Framework
         /// <returns>IP</returns>
         public static string GetIPAddress()
         {
-            System.Net.IPHostEntry ipEntry = new System.Net.IPHostEntry();
             // With one address the first is returned. With more than one the second is always
             // chosen, whatever its kind. An empty list throws on the index.
-            ipEntry = System.Net.Dns.Resolve(System.Net.Dns.GetHostName());
+            System.Net.IPHostEntry ipEntry = System.Net.Dns.Resolve(System.Net.Dns.GetHostName());
             if (ipEntry.AddressList.Length == 1)
             {
                 return ipEntry.AddressList[0].ToString();

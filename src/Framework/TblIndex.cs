@@ -71,8 +71,7 @@ namespace ObdaLin.Framework
 
         public string DropIndexSql(string owner)
         {
-                string indexSql ="";
-                indexSql = "drop index " + table_name + "." + index_name;
+                string indexSql = "drop index " + table_name + "." + index_name;
                 if (idx_desc.IndexOf("primary key located on PRIMARY") > -1)
                 {
                     indexSql = "alter table " + table_name + " drop CONSTRAINT " + index_name;

@@ -118,7 +118,7 @@ namespace ObdaLin.Framework
                 foreach (DataColumn column in dt.Columns)
                 {
 
-                    if (column.ColumnName.ToString().ToLower() != "guid")
+                    if (column.ColumnName.ToLower() != "guid")
                     {
                         switch (column.DataType.ToString())
                         {
@@ -155,18 +155,18 @@ namespace ObdaLin.Framework
             }
             foreach (DataColumn column in dt.Columns)
             {
-                if (column.ColumnName.ToString().ToLower() != "guid")
+                if (column.ColumnName.ToLower() != "guid")
                 {
                     switch (column.DataType.ToString())
                     {
                         case "System.String":
-                            dr[column.ColumnName.ToString()] = "";
+                            dr[column.ColumnName] = "";
                             break;
                         case "System.Byte[]":
                             break;
                         case "System.Int32":
                         case "System.Decimal":
-                            dr[column.ColumnName.ToString()] = 0; ;
+                            dr[column.ColumnName] = 0;
                             break;
                     }
                 }
